@@ -12,6 +12,14 @@ public static class Player
 	static int shownReports;
 
 	public static string Run(string line) {
+		try {
+			return Command(line);
+		} catch (ArgumentException e) {
+			return e.Message + "\n";
+		}
+	}
+
+	static string Command(string line) {
 		string[] w = line.Trim().Split(' ');
 		string rest = line.Trim().Substring(w[0].Length).Trim();
 		switch (w[0]) {
@@ -32,13 +40,16 @@ public static class Player
 
 	static float Number(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
 
-	// The control showing that name on the last frame: its text, else its tooltip, else its style.
+	// The control on the screen showing that name on the last frame: its text, else its tooltip,
+	// else its style.
 	public static DrawnControl Find(string name) {
 		DrawnControl found = null;
+		Rect screen = new Rect(0, 0, Screen.width, Screen.height);
 		for (int pass = 0; pass < 3 && found == null; pass++) {
 			foreach (DrawnControl d in Host.Controls) {
 				string shown = pass == 0 ? d.text : pass == 1 ? d.tooltip : d.style;
-				if (d.interactive && shown == name && found == null) {
+				Vector2 centre = new Vector2(d.rect.x + d.rect.width / 2, d.rect.y + d.rect.height / 2);
+				if (d.interactive && shown == name && screen.Contains(centre) && found == null) {
 					found = d;
 				}
 			}

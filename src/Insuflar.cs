@@ -112,7 +112,7 @@ public class Insuflar : Accion {
 		if (m_posActual < animacion.frameLength-numStep+1){
 			m_posActual+=numStep;
 		}		
-		if (m_posActual > animacion.frameLength-1){
+		if (m_posActual > animacion.frameLength-2){
 			CreateMyEventArgs(true, m_name);
 		}
 	}

@@ -237,7 +237,8 @@ namespace UnityEngine
 
 		static void Fail(Exception e) {
 			Errors.Add(e);
-			Report("exception: " + e.GetType().Name + ": " + e.Message);
+			string[] trace = (e.StackTrace ?? "").Split('\n');
+			Report("exception: " + e.GetType().Name + ": " + e.Message + " " + trace[0].Trim());
 		}
 
 		// A message is a method of that name on the script's class or any base class, private ones
