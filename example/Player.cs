@@ -41,15 +41,20 @@ public static class Player
 	static float Number(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
 
 	// The control on the screen showing that name on the last frame: its text, else its tooltip,
-	// else its style.
+	// else its style; NAME#2 is the second of that name.
 	public static DrawnControl Find(string name) {
 		DrawnControl found = null;
+		int skip = 0;
+		if (name.Contains("#")) {
+			skip = int.Parse(name.Substring(name.LastIndexOf('#') + 1)) - 1;
+			name = name.Substring(0, name.LastIndexOf('#'));
+		}
 		Rect screen = new Rect(0, 0, Screen.width, Screen.height);
 		for (int pass = 0; pass < 3 && found == null; pass++) {
 			foreach (DrawnControl d in Host.Controls) {
 				string shown = pass == 0 ? d.text : pass == 1 ? d.tooltip : d.style;
 				Vector2 centre = new Vector2(d.rect.x + d.rect.width / 2, d.rect.y + d.rect.height / 2);
-				if (d.interactive && shown == name && screen.Contains(centre) && found == null) {
+				if (d.interactive && shown == name && screen.Contains(centre) && found == null && skip-- == 0) {
 					found = d;
 				}
 			}
