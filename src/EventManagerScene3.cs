@@ -22,7 +22,6 @@ public class EventManagerScene3 : EventManager
 		nameControl = menuContextualHit.name;
 		m_positionInitial = camara.transform.position;
 		cursor.SetActive (false);
-		panBG = camara.transform.parent.GetComponentInChildren<GuiTextureSetScale> ();
 	}
 	
 	protected override void Update ()
@@ -42,6 +41,7 @@ public class EventManagerScene3 : EventManager
 	protected override void OnEnable ()
 	{
 		base.OnEnable ();
+		panBG = camara.transform.parent.GetComponentInChildren<GuiTextureSetScale> ();
 		
 		GUIMenuContextual.Clicked += ShowMenu;
 		MenuContextualHited += AnimacionVertical;
