@@ -113,4 +113,142 @@ public class SceneTests : EngineTest
 		Assert.Equal(new Vector3(1, 2, 0), cam.DesiredPosition);
 		Assert.Equal(new Vector3(1, 2, 0), m.cursor.transform.position);
 	}
+
+	[Fact]
+	public void DragOnTheOpenMenuScrollsIt() {
+		Anatomy();
+		Player.Click("Menu");
+		Player.At("menuHit");
+		Player.Drag(0, 100, 10);
+		Assert.InRange(menus[0].transform.position.y, 0.09f, 0.11f);
+	}
+
+	[Fact]
+	public void RotationSwitchesPanLayoutAndMenu() {
+		Anatomy();
+		Player.Rotate();
+		Assert.Equal(new Vector3(2, 1, 1), pan.transform.localScale);
+		Assert.Equal(new Vector3(0.4f, 0.5f, 0), pan.transform.localPosition);
+		Player.Click("Menu");
+		Assert.Equal(Vector3.zero, menus[1].transform.position);
+	}
+
+	[Fact]
+	public void ToggleRecoloursTextsAndSwapsLabelPairs() {
+		EstadoControl.setState(0, 0, false, false);
+		EventManagerScene4 m = null;
+		Load(() => {
+			Add<OrientationScreen>("orientation");
+			m = Manager<EventManagerScene4>(Pair("background"));
+			m.toggleTextColor = new[] { new Color(1, 0, 0), new Color(0, 0, 1) };
+			m.stringText = new[] { "a0", "a1", "b0", "b1" };
+			m.m_toggleText = new GUIText[4];
+			m.labelText = new GuiLabelText[4];
+			for (int i = 0; i < 4; i++) {
+				m.m_toggleText[i] = Add<GUIText>("text" + i);
+				m.labelText[i] = Add<GuiLabelText>("label" + i);
+				m.labelText[i].guiStyle = new GUIStyle();
+			}
+			Bar(null, 2).toogleGroup = true;
+		});
+		Host.Frame();
+		Press("Toggle", 1);
+		Assert.Equal(new[] { "b0", "b1", "b0", "b1" }, Host.Controls.FindAll(d => d.kind == "Label").ConvertAll(d => d.text));
+		Color[] c = m.toggleTextColor;
+		Assert.Equal(new[] { c[1], c[0], c[1], c[0] }, System.Array.ConvertAll(m.m_toggleText, t => t.color));
+		Press("Toggle", 0);
+		Assert.Equal(new[] { "a0", "a1", "a0", "a1" }, Host.Controls.FindAll(d => d.kind == "Label").ConvertAll(d => d.text));
+		Assert.Equal(new[] { c[0], c[1], c[0], c[1] }, System.Array.ConvertAll(m.m_toggleText, t => t.color));
+	}
+
+	EventManagerScene5 Videos(int pictures) {
+		EventManagerScene5 m = null;
+		Load(() => {
+			Add<OrientationScreen>("orientation");
+			Add<Collider>("zone").gameObject.AddComponent<TriggerZone>();
+			probe = Add<Collider>("probe");
+			probe.tag = "tagTrigger";
+			probe.transform.position = new Vector3(5, 0, 0);
+			EscenaVideo v = Add<EscenaVideo>("video");
+			v.postionWindows = new[] { new Rect(0.1f, 0.4f, 0.8f, 0.5f), new Rect(0.1f, 0.1f, 0.5f, 0.8f) };
+			v.msg = new GUIContent();
+			v.urlVideo = "http://video.example";
+			v.m_sizeMinButton = 100;
+			v.gs_button = new GUIStyle { name = "watch" };
+			GuiAnimation a = v.gameObject.AddComponent<GuiAnimation>();
+			a.anim = GuiAnimation.Animacion.escala;
+			a.startPos = Vector3.zero;
+			a.endPos = Vector3.one;
+			m = Manager<EventManagerScene5>(Pair("background"));
+			m.escenaVideo = v;
+			m.gameObject.AddComponent<TexturesVideoWindow>().textures = new Texture[pictures];
+			for (int i = 0; i < pictures; i++) {
+				m.GetComponent<TexturesVideoWindow>().textures[i] = new Texture { name = "picture" + i };
+			}
+			Bar(null, 0, "Settings", "Back");
+		});
+		Host.Frame();
+		return m;
+	}
+
+	void Move(float x) {
+		probe.transform.position = new Vector3(x, 0, 0);
+		Host.Frame(Player.Settle);
+	}
+
+	static DrawnControl Window() { return Host.Controls.Find(d => d.kind == "Window"); }
+
+	[Fact]
+	public void EnteringTheZoneSlidesInTheVideoWindowWithTheNextPicture() {
+		EventManagerScene5 m = Videos(2);
+		TexturesVideoWindow t = m.GetComponent<TexturesVideoWindow>();
+		Assert.Equal(0f, Window().rect.width);
+		Move(0);
+		Assert.Equal(0.8f * 768, Window().rect.width, 2);
+		Assert.Same(t.textures[0], m.escenaVideo.msg.image);
+		Player.Click("watch");
+		Assert.Contains("open url: http://video.example", Host.Reports);
+		Move(5);
+		Assert.Equal(0f, Window().rect.width);
+		Move(0);
+		Assert.Same(t.textures[1], m.escenaVideo.msg.image);
+		Player.Click("Settings");
+		Assert.Null(Window());
+		Player.Click("Back");
+		Assert.NotNull(Window());
+	}
+
+	[Fact]
+	public void LastPictureStaysUntilBackOnTheBackgroundResetsTheIndex() {
+		EventManagerScene5 m = Videos(1);
+		TexturesVideoWindow t = m.GetComponent<TexturesVideoWindow>();
+		Move(0);
+		Move(5);
+		Move(0);
+		Assert.Same(t.textures[0], m.escenaVideo.msg.image);
+		Assert.Equal(1, t.index);
+		Player.Click("Back");
+		Assert.Equal(0, t.index);
+		Assert.DoesNotContain("quit", Host.Reports);
+	}
+
+	[Fact]
+	public void VideoButtonsRaisePlayAndStopAndPanButtonRaisesWhileHeld() {
+		GuiPanButton2.activatePan = true;
+		GUIVideo.Clicked += Record;
+		GuiPanButton2.Clicked += Record;
+		Load(() => {
+			GUIVideo v = Add<GUIVideo>("player");
+			v.style = new GUIStyle { name = "video" };
+			v.posicionBoton = new Rect(0.1f, 0.1f, 0.2f, 0.1f);
+			GuiPanButton2 p = Add<GuiPanButton2>("pan");
+			p.style = new[] { new GUIStyle { name = "Left" } };
+			p.posicionBoton = new[] { new Rect(0.5f, 0.5f, 0.1f, 0.1f), new Rect(0.5f, 0.7f, 0.1f, 0.1f) };
+		});
+		Host.Frame();
+		Press("Button", 0);
+		Press("Button", 1);
+		Player.Hold("Left", 5);
+		Assert.Equal(new[] { "video True", "video False", "Left True", "Left True", "Left True", "Left True", "Left True" }, events);
+	}
 }
