@@ -170,7 +170,9 @@ namespace UnityEngine
 					GUI.owner = mb;
 					GUI.ordinal = 0;
 					GUI.tooltip = "";
+					GUI.depth = mb.guiDepth;
 					Send(mb, "OnGUI");
+					mb.guiDepth = GUI.depth;
 				}
 			}
 			if (!Input.GetMouseButton(0)) {

@@ -186,6 +186,8 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		internal bool pending, awoken, live, started;
+		// GUI.depth belongs to each behaviour: 0 until its OnGUI sets it.
+		internal int guiDepth;
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Host.StartCoroutine(this, routine, null); }
 
