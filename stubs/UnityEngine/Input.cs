@@ -20,7 +20,7 @@ namespace UnityEngine
 
 	public static class Input
 	{
-		// A second tap of the first finger counts as a double tap within this time.
+		// A second tap of a finger counts as a double tap within this time.
 		const float tapTime = 0.3f;
 		// The engine's default sensitivity for the mouse axes.
 		const float mouseSensitivity = 0.1f;
@@ -28,7 +28,7 @@ namespace UnityEngine
 		static readonly List<Touch> touches = new List<Touch>();
 		static List<Vector2> lastFingers = new List<Vector2>();
 		static readonly int[] taps = new int[10];
-		static float lastTapEnd = -1f;
+		static readonly float[] lastTapEnd = { -1, -1, -1, -1, -1, -1, -1, -1, -1, -1 };
 		static Vector3 mouse;
 		static Vector2 mouseDelta;
 		static bool[] buttons = new bool[3], lastButtons = new bool[3];
@@ -51,7 +51,9 @@ namespace UnityEngine
 			buttons = new bool[3];
 			lastButtons = new bool[3];
 			System.Array.Clear(heldButtons, 0, 3);
-			lastTapEnd = -1f;
+			for (int i = 0; i < lastTapEnd.Length; i++) {
+				lastTapEnd[i] = -1f;
+			}
 			mouse = Vector3.zero;
 			mouseDelta = new Vector2(0, 0);
 			scroll = nextScroll = 0;
@@ -65,13 +67,11 @@ namespace UnityEngine
 				if (i >= fingers.Count) {
 					t.position = lastFingers[i];
 					t.phase = TouchPhase.Ended;
-					if (i == 0) {
-						lastTapEnd = Time.time;
-					}
+					lastTapEnd[i] = Time.time;
 				} else if (i >= lastFingers.Count) {
 					t.position = fingers[i];
 					t.phase = TouchPhase.Began;
-					taps[i] = i == 0 && lastTapEnd >= 0 && Time.time - lastTapEnd <= tapTime ? taps[0] + 1 : 1;
+					taps[i] = lastTapEnd[i] >= 0 && Time.time - lastTapEnd[i] <= tapTime ? taps[i] + 1 : 1;
 				} else {
 					t.position = fingers[i];
 					t.deltaPosition = fingers[i] - lastFingers[i];
