@@ -78,6 +78,15 @@ public class WidgetTests : EngineTest
 		Host.Touch(a);
 		Host.Frame();
 		Assert.True(MyInputsHandler.GetButtonDown("Cancelar"));
+		Host.Frame(20);
+		Host.Touch(a, b);
+		Host.Frame();
+		Assert.False(MyInputsHandler.GetButtonDown("CancelarAux"));
+		Host.Touch(a);
+		Host.Frame();
+		Host.Touch(a, b);
+		Host.Frame();
+		Assert.True(MyInputsHandler.GetButtonDown("CancelarAux"));
 	}
 
 	[Fact]
