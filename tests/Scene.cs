@@ -8,8 +8,11 @@ using Xunit;
 
 public abstract class EngineTest : IDisposable
 {
+	// The engine and the input handler start afresh, as when the app starts.
 	protected EngineTest() {
 		Host.Reset();
+		MyInputsHandler.setPlatform(MyInputsHandler.plataformas.editor);
+		MyInputsHandler.speed = 0.1f;
 	}
 
 	public virtual void Dispose() {

@@ -62,6 +62,7 @@ public class SceneTests : EngineTest
 		EventManagerScene3 m = null;
 		Load(() => {
 			Add<OrientationScreen>("orientation");
+			Add<MyInputs>("inputs");
 			GameObject root = new GameObject("scene");
 			cam = Add<maxCamera>("camera", root);
 			cam.gameObject.AddComponent<Camera>();
@@ -119,7 +120,7 @@ public class SceneTests : EngineTest
 		Anatomy();
 		Player.Click("Menu");
 		Player.At("menuHit");
-		Player.Drag(0, 100, 10);
+		Player.Drag(0, 20, 10);
 		Assert.InRange(menus[0].transform.position.y, 0.09f, 0.11f);
 	}
 
