@@ -196,7 +196,7 @@ public class EventManagerActionBar_iOS3 : EventManagerActionBar_iOS
 			ShowHelpWindow();			
 		} else {
 			EquipmentText.ActivarFade (name+fadeText);
-			CreateEventArgs(1, equip);
+			CreateEventArgs(1, equip, false);
 		}
 	}
 	
