@@ -50,7 +50,7 @@ public class Insercion : Accion {
 		float factor = offset.y/limit.Max;
 		float posY = offset.x + (limit.Min - y) * factor;
 		
-		posActual = (int)posNew;
+		posActual = (int)posY;
 		if (posActual>animacionGUI.frameLength-2){
 			posActual =animacionGUI.frameLength-1;
 			CreateMyEventArgs (true,m_name);

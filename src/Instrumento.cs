@@ -1,8 +1,8 @@
 /*
  * Moves an instrument in the world plane while any instrument is selected and the primary button
  * or touch is held. It also collects the actions found on its children. The step is the input
- * delta times speed, and a step that would cross an edge of m_limites is replaced by a value
- * computed from the current position and that edge.
+ * delta times speed, and a step that would cross an edge of m_limites is cut short to end on
+ * that edge.
  */
 using UnityEngine;
 using System.Collections.Generic;
@@ -49,16 +49,16 @@ public class Instrumento : MonoBehaviour {
 				float auxY = MyInputsHandler.GetAxis("Mouse Y") * speed;
 
 				if(transform.position.x + auxX > m_limites.x + m_limites.width) {
-					auxX = transform.position.x - (m_limites.x + m_limites.width);
+					auxX = -transform.position.x + (m_limites.x + m_limites.width);
 				}
 				if(transform.position.x + auxX < m_limites.x) {
-					auxX = transform.position.x - m_limites.x;
+					auxX = -transform.position.x + m_limites.x;
 				}
 				if(transform.position.y + auxY > m_limites.y + m_limites.height) {
-					auxY = transform.position.y - (m_limites.y + m_limites.height);
+					auxY = -transform.position.y + (m_limites.y + m_limites.height);
 				}
 				if(transform.position.y + auxY < m_limites.y) {
-					auxY = transform.position.y - m_limites.y;
+					auxY = -transform.position.y + m_limites.y;
 				}
 				transform.Translate(auxX, auxY, 0, Space.World);
 			}
