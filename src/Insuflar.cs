@@ -134,7 +134,7 @@ public class Insuflar : Accion {
 			yield return StartCoroutine(animacion.AtrasOneStep(0.04f));		
 			i++;
 		}
-		if (m_posActual > numStep-1){
+		if (m_posActual > animacion.frameMin+numStep-1){
 			m_posActual-=numStep;
 		}
 	}	
