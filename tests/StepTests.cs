@@ -17,7 +17,7 @@ public class StepTests : EngineTest
 
 	static readonly string[][] right = { new[] { "Scalpel", "Scalpel" }, new[] { "Veress needle", "Trocar" }, new[] { "Insufflator", "Insufflator" } };
 
-	static void Open(int level, int tec, bool help) {
+	internal static void Open(int level, int tec, bool help) {
 		EstadoControl.setState(level - 3, tec, help, false, EstadoControl.languages.Ingles);
 		Instrumento.m_seleccionado = false;
 		Levels.Register();
@@ -25,13 +25,13 @@ public class StepTests : EngineTest
 		Host.Frame(Player.Settle);
 	}
 
-	static void Run(string commands) {
+	internal static void Run(string commands) {
 		foreach (string line in commands.Split('\n')) {
 			Assert.Equal("", Player.Run(line));
 		}
 	}
 
-	static T Get<T>(string name) where T : Component {
+	internal static T Get<T>(string name) where T : Component {
 		foreach (GameObject go in Host.Objects) {
 			if (go.name == name && go.GetComponent<T>()) {
 				return go.GetComponent<T>();
@@ -41,12 +41,12 @@ public class StepTests : EngineTest
 	}
 
 	// The message window's text, or null while it is closed.
-	static string Shown() {
+	internal static string Shown() {
 		DrawnControl d = Host.Controls.Find(c => c.inWindow && c.kind == "Label");
 		return d == null ? null : d.text;
 	}
 
-	static string Info(int i) { return Get<MensajesInfo>("Message").infoMsg[i]; }
+	internal static string Info(int i) { return Get<MensajesInfo>("Message").infoMsg[i]; }
 
 	[Fact]
 	public void InstrumentFollowsDragsInsideItsLimitsAndTheSequenceFollowsIt() {
