@@ -7,13 +7,9 @@ using static StepTests;
 
 public class FlowTests : EngineTest
 {
-	static bool Active(string name) {
-		foreach (GameObject go in Host.Objects) {
-			if (go.name == name) {
-				return go.activeSelf;
-			}
-		}
-		return false;
+	// Whether the portrait background, settings and authors screens are active.
+	static bool[] Screens() {
+		return Array.ConvertAll(new[] { "Background P", "Settings P", "Authors P" }, n => Get<Transform>(n).gameObject.activeSelf);
 	}
 
 	// The action bar's back button: its text follows the screen.
@@ -38,14 +34,14 @@ public class FlowTests : EngineTest
 		Run("click ActionBar");
 		Assert.Equal(-1f, menu.position.x);
 		Run("click ActionBar\nclick Settings");
-		Assert.Equal(new[] { false, true, false }, new[] { Active("Background P"), Active("Settings P"), Active("Authors P") });
+		Assert.Equal(new[] { false, true, false }, Screens());
 		Assert.Equal("Settings", Back());
 		Assert.Equal(-1f, menu.position.x);
 		Run("click ActionBar\nclick About");
-		Assert.Equal(new[] { false, false, true }, new[] { Active("Background P"), Active("Settings P"), Active("Authors P") });
+		Assert.Equal(new[] { false, false, true }, Screens());
 		Assert.Equal("About", Back());
 		Run("click Back");
-		Assert.Equal(new[] { true, false, false }, new[] { Active("Background P"), Active("Settings P"), Active("Authors P") });
+		Assert.Equal(new[] { true, false, false }, Screens());
 		Assert.Equal(" Laparotomy trainer", Back());
 	}
 
@@ -53,10 +49,10 @@ public class FlowTests : EngineTest
 	public void BackLeavesLevelByLevelAndQuitsAtTheStart() {
 		Open(2, 1, false);
 		Run("key Menu");
-		Assert.True(Active("Settings P"));
+		Assert.True(Screens()[1]);
 		Run("click Back");
 		Assert.Equal(2, Application.loadedLevel);
-		Assert.True(Active("Background P"));
+		Assert.True(Screens()[0]);
 		Run("click Back");
 		Assert.Equal(1, Application.loadedLevel);
 		Assert.Equal(0, EstadoControl.ContTec);
@@ -131,6 +127,8 @@ public class FlowTests : EngineTest
 		Assert.True(Host.Controls.Exists(c => c.kind == "Label" && c.text == "Acceso abdominal"));
 		Run("click MenuContextual\nclick Trócar");
 		Assert.Equal("Trócar no es necesario en este paso", fade.text);
+		Run("click MenuContextual\nclick Bisturí");
+		Assert.Equal("Bisturí", fade.text);
 		Run("click ActionBar\nclick Información");
 		Assert.StartsWith("Paso 1 de la técnica de Veress", Shown());
 		Run("click OK\nclick ActionBar\nclick Ajustes\nclick Idioma\nclick Ingles\nclick Back\nclick MenuContextual\nclick Trocar");

@@ -55,6 +55,7 @@ public class StepTests : EngineTest
 		Transform instrument = Get<Instrumento>("Instrument").transform;
 		AnimacionGUI sequence = Get<AnimacionGUI>("Sequence");
 		Assert.Equal(new Vector3(0.75f, -1.5f, 0), instrument.position);
+		// Insercion's bar: offset.y / limit.Max = 32 / 7 frames a unit down.
 		Assert.Equal((int)(1.5f * 32 / 7), sequence.frameCounter);
 		Run("drag 200 0 10");
 		Assert.Equal(1f, instrument.position.x, 4);
