@@ -60,6 +60,7 @@ public class SceneTests : EngineTest
 
 	EventManagerScene3 Anatomy() {
 		EventManagerScene3 m = null;
+		MyInputsHandler.setPlatform(MyInputsHandler.plataformas.editor);
 		Load(() => {
 			Add<OrientationScreen>("orientation");
 			GameObject root = new GameObject("scene");
