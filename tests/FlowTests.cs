@@ -17,14 +17,6 @@ public class FlowTests : EngineTest
 
 	static bool[] Toggles() { return Host.Controls.FindAll(c => c.kind == "Toggle").ConvertAll(c => c.value).ToArray(); }
 
-	static void Tap(int toggle) {
-		Rect r = Host.Controls.FindAll(c => c.kind == "Toggle")[toggle].rect;
-		Host.Touch(new Vector2(r.x + r.width / 2, Screen.height - r.y - r.height / 2));
-		Host.Frame();
-		Host.Touch();
-		Host.Frame(Player.Settle);
-	}
-
 	[Fact]
 	public void ToolbarsSwitchScreensAndSlideTheBar() {
 		Open(0, 0, false);
@@ -101,15 +93,14 @@ public class FlowTests : EngineTest
 		AudioSource music = Get<AudioSource>("Music");
 		Assert.False(music.isPlaying);
 		Run("click ActionBar\nclick Settings");
-		Tap(0);
-		Tap(1);
+		Run("click Toggle\nclick Toggle#2");
 		Assert.True(EstadoControl.HelpActivate);
 		Assert.True(EstadoControl.SoundActivate);
 		Assert.True(music.isPlaying);
 		Assert.Equal(0.8f, music.volume);
 		Run("click Back\nclick start\nclick ActionBar\nclick Settings");
 		Assert.Equal(new[] { true, true }, Toggles());
-		Tap(1);
+		Run("click Toggle#2");
 		Assert.False(EstadoControl.SoundActivate);
 		Assert.False(music.isPlaying);
 	}
