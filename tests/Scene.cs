@@ -13,6 +13,7 @@ public abstract class EngineTest : IDisposable
 		Host.Reset();
 		MyInputsHandler.setPlatform(MyInputsHandler.plataformas.editor);
 		MyInputsHandler.speed = 0.1f;
+		EstadoControl.setState(0, 0, false, false, EstadoControl.languages.Ingles);
 	}
 
 	public virtual void Dispose() {

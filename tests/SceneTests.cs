@@ -60,7 +60,6 @@ public class SceneTests : EngineTest
 
 	EventManagerScene3 Anatomy() {
 		EventManagerScene3 m = null;
-		MyInputsHandler.setPlatform(MyInputsHandler.plataformas.editor);
 		Load(() => {
 			Add<OrientationScreen>("orientation");
 			Add<MyInputs>("inputs");
