@@ -6,16 +6,6 @@ using Xunit;
 
 public class LoopTests : EngineTest
 {
-	readonly List<MyEventArgs> events = new List<MyEventArgs>();
-
-	void Record(object sender, MyEventArgs e) { events.Add(e); }
-
-	public override void Dispose() {
-		OrientationScreen.OrientationChanged -= Record;
-		GUIToolBar.Clicked -= Record;
-		base.Dispose();
-	}
-
 	[Fact]
 	public void RotationRaisesOrientationChanged() {
 		OrientationScreen.OrientationChanged += Record;

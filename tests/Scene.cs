@@ -1,6 +1,7 @@
 // Builds the few objects a script needs inside a level load, as a scene would, and checks after
 // each test that no script threw.
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -16,7 +17,17 @@ public abstract class EngineTest : IDisposable
 		EstadoControl.setState(0, 0, false, false, EstadoControl.languages.Ingles);
 	}
 
-	public virtual void Dispose() {
+	// What the src classes' static events raised while a test listened with Record.
+	protected readonly List<MyEventArgs> events = new List<MyEventArgs>();
+
+	protected void Record(object sender, MyEventArgs e) { events.Add(e); }
+
+	public void Dispose() {
+		OrientationScreen.OrientationChanged -= Record;
+		GUIToolBar.Clicked -= Record;
+		EventManager.EquipmentSelected -= Record;
+		GUIVideo.Clicked -= Record;
+		GuiPanButton2.Clicked -= Record;
 		Assert.Empty(Host.Errors);
 	}
 

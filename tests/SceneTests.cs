@@ -6,19 +6,10 @@ using Xunit;
 
 public class SceneTests : EngineTest
 {
-	readonly List<string> events = new List<string>();
 	maxCamera cam;
 	GuiTextureSetScale pan;
 	readonly List<GuiAnimation> menus = new List<GuiAnimation>();
 	Collider probe;
-
-	void Record(object sender, MyEventArgs e) { events.Add(e.nameEvent + " " + e.stateEvent); }
-
-	public override void Dispose() {
-		GUIVideo.Clicked -= Record;
-		GuiPanButton2.Clicked -= Record;
-		base.Dispose();
-	}
 
 	static GameObject[] Pair(string name) { return new[] { new GameObject(name + 0), new GameObject(name + 1) }; }
 
@@ -250,6 +241,6 @@ public class SceneTests : EngineTest
 		Press("Button", 0);
 		Press("Button", 1);
 		Player.Hold("Left", 5);
-		Assert.Equal(new[] { "video True", "video False", "Left True", "Left True", "Left True", "Left True", "Left True" }, events);
+		Assert.Equal(new[] { "video True", "video False", "Left True", "Left True", "Left True", "Left True", "Left True" }, events.ConvertAll(e => e.nameEvent + " " + e.stateEvent));
 	}
 }

@@ -6,15 +6,6 @@ using Xunit;
 
 public class StepTests : EngineTest
 {
-	readonly List<MyEventArgs> selected = new List<MyEventArgs>();
-
-	void Record(object sender, MyEventArgs e) { selected.Add(e); }
-
-	public override void Dispose() {
-		EventManager.EquipmentSelected -= Record;
-		base.Dispose();
-	}
-
 	static readonly string[][] right = { new[] { "Scalpel", "Scalpel" }, new[] { "Veress needle", "Trocar" }, new[] { "Insufflator", "Insufflator" } };
 
 	internal static void Open(int level, int tec, bool help) {
@@ -119,8 +110,8 @@ public class StepTests : EngineTest
 		Assert.Null(Player.Find("Trocar"));
 		Run("at Sequence\ndrag 0 -100\nclick MenuContextual\nclick Scalpel");
 		Assert.Equal("Scalpel", fade.text);
-		Assert.Equal(new[] { false, true }, selected.ConvertAll(e => e.stateEvent));
-		Assert.Equal(new[] { "Scalpel", "Scalpel" }, selected.ConvertAll(e => e.nameEvent));
+		Assert.Equal(new[] { false, true }, events.ConvertAll(e => e.stateEvent));
+		Assert.Equal(new[] { "Scalpel", "Scalpel" }, events.ConvertAll(e => e.nameEvent));
 		Assert.Equal(0, Get<AnimacionGUI>("Sequence").frameCounter);
 		Assert.True(Instrumento.m_seleccionado);
 	}
