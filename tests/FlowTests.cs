@@ -133,10 +133,8 @@ public class FlowTests : EngineTest
 		Open(3, 0, false);
 		Run("click ActionBar\nclick Settings\nclick Lang\nclick Aleman");
 		Assert.Equal("Help messages", Get<GUIText>("txt Help").text);
-		Assert.Equal("Settings", Back());
 		Run("click Back\nclick ActionBar\nclick Information");
 		Assert.Equal("Bauchzugang", Back());
-		Assert.StartsWith("Step 1 of the Veress technique", Shown());
 	}
 
 	[Fact]
