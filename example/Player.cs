@@ -66,7 +66,7 @@ public static class Player
 	static Vector2 Where(string name) {
 		DrawnControl d = Find(name);
 		if (d != null) {
-			return new Vector2(d.rect.x + d.rect.width / 2, Screen.height - (d.rect.y + d.rect.height / 2));
+			return Centre(d);
 		}
 		foreach (GameObject go in Host.Objects) {
 			if (go.name == name && go.activeInHierarchy && go.GetComponent<GUITexture>()) {
@@ -74,6 +74,10 @@ public static class Player
 			}
 		}
 		throw new ArgumentException("nothing named " + name + " on the screen");
+	}
+
+	static Vector2 Centre(DrawnControl d) {
+		return new Vector2(d.rect.x + d.rect.width / 2, Screen.height - (d.rect.y + d.rect.height / 2));
 	}
 
 	static Vector2 pointer = new Vector2(Screen.width / 2, Screen.height / 2);
@@ -84,6 +88,16 @@ public static class Player
 
 	public static void Hold(string name, int frames) {
 		At(name);
+		Press(frames);
+	}
+
+	// Presses and releases a control drawn on the last frame.
+	public static void Click(DrawnControl d) {
+		pointer = Centre(d);
+		Press(1);
+	}
+
+	static void Press(int frames) {
 		Host.Touch(pointer);
 		Host.Frame(frames);
 		Host.Touch();

@@ -15,7 +15,6 @@ public class FlowTests : EngineTest
 	// The action bar's back button: its text follows the screen.
 	static string Back() { return Host.Controls.Find(c => c.style == "Back").text; }
 
-	static bool[] Toggles() { return Host.Controls.FindAll(c => c.kind == "Toggle").ConvertAll(c => c.value).ToArray(); }
 
 	[Fact]
 	public void ToolbarsSwitchScreensAndSlideTheBar() {

@@ -47,7 +47,6 @@ public class ManagerTests : EngineTest
 		return m;
 	}
 
-	static GameObject[] Pair(string name) { return new[] { new GameObject(name), new GameObject(name + " landscape") }; }
 
 	static void Menu() {
 		EventManager m = Manager<EventManager>();
@@ -85,15 +84,6 @@ public class ManagerTests : EngineTest
 
 	static bool Shown(string text) { return Host.Controls.Exists(c => c.text == text); }
 
-	static bool[] Toggles() { return Host.Controls.FindAll(c => c.kind == "Toggle").ConvertAll(c => c.value).ToArray(); }
-
-	static void Tap(DrawnControl d) {
-		Host.Touch(new Vector2(d.rect.x + d.rect.width / 2, Screen.height - d.rect.y - d.rect.height / 2));
-		Host.Frame();
-		Host.Touch();
-		Host.Frame(2);
-	}
-
 	[Fact]
 	public void EventManagerStepButtonsOpenLevelsTwoToFour() {
 		Host.AddLevel(2, "one", Menu);
@@ -118,7 +108,7 @@ public class ManagerTests : EngineTest
 		Load(Menu);
 		Host.Frame();
 		Player.Click("toggle");
-		Tap(Host.Controls.FindAll(c => c.kind == "Toggle")[1]);
+		Press("Toggle", 1);
 		Assert.True(EstadoControl.HelpActivate && EstadoControl.SoundActivate);
 		Player.Click("toggle");
 		Assert.False(EstadoControl.HelpActivate);

@@ -36,6 +36,14 @@ public abstract class EngineTest : IDisposable
 		Host.LoadLevel(level);
 	}
 
+	// A portrait and a landscape screen.
+	protected static GameObject[] Pair(string name) { return new[] { new GameObject(name + 0), new GameObject(name + 1) }; }
+
+	protected static bool[] Toggles() { return Host.Controls.FindAll(c => c.kind == "Toggle").ConvertAll(c => c.value).ToArray(); }
+
+	// Presses the n-th control of that kind drawn on the last frame.
+	protected static void Press(string kind, int n) { Player.Click(Host.Controls.FindAll(c => c.kind == kind)[n]); }
+
 	protected static T Add<T>(string name, GameObject parent = null) where T : Component {
 		GameObject go = new GameObject(name);
 		if (parent) {

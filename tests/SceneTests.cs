@@ -11,7 +11,6 @@ public class SceneTests : EngineTest
 	readonly List<GuiAnimation> menus = new List<GuiAnimation>();
 	Collider probe;
 
-	static GameObject[] Pair(string name) { return new[] { new GameObject(name + 0), new GameObject(name + 1) }; }
 
 	// A manager with portrait and landscape screens; an OrientationScreen must come before it.
 	static T Manager<T>(GameObject[] background) where T : EventManager {
@@ -38,15 +37,6 @@ public class SceneTests : EngineTest
 			bar.posicionBotonToggle[i] = new Rect(0.5f, 0.1f * (i + 1), 0.1f, 0.05f);
 		}
 		return bar;
-	}
-
-	// Presses the n-th control of that kind drawn on the last frame.
-	static void Press(string kind, int n) {
-		Rect r = Host.Controls.FindAll(d => d.kind == kind)[n].rect;
-		Host.Touch(new Vector2(r.x + r.width / 2, Screen.height - r.y - r.height / 2));
-		Host.Frame();
-		Host.Touch();
-		Host.Frame(Player.Settle);
 	}
 
 	EventManagerScene3 Anatomy() {

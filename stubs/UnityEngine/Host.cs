@@ -283,7 +283,9 @@ namespace UnityEngine
 
 		// Brings each script under go in line with its object's activity and its enabled flag.
 		internal static void Sync(GameObject go) {
-			foreach (MonoBehaviour mb in go.GetComponentsInChildrenAll()) {
+			List<MonoBehaviour> all = new List<MonoBehaviour>();
+			GameObject.Collect(go.transform, all, true);
+			foreach (MonoBehaviour mb in all) {
 				Refresh(mb);
 			}
 		}

@@ -102,36 +102,22 @@ namespace UnityEngine
 		public T[] GetComponentsInChildren<T>() where T : Component {
 			List<T> found = new List<T>();
 			if (activeInHierarchy) {
-				Collect(transform, found);
+				Collect(transform, found, false);
 			}
 			return found.ToArray();
 		}
 
-		static void Collect<T>(Transform t, List<T> found) where T : Component {
+		internal static void Collect<T>(Transform t, List<T> found, bool inactive) where T : Component {
 			foreach (Component c in t.gameObject.components) {
 				if (c is T) {
 					found.Add((T)c);
 				}
 			}
 			foreach (Transform child in t) {
-				if (child.gameObject.activeSelf) {
-					Collect(child, found);
+				if (inactive || child.gameObject.activeSelf) {
+					Collect(child, found, inactive);
 				}
 			}
-		}
-
-		// Every script under this object, active or not.
-		internal List<MonoBehaviour> GetComponentsInChildrenAll() {
-			List<MonoBehaviour> found = new List<MonoBehaviour>();
-			foreach (Component c in components) {
-				if (c is MonoBehaviour) {
-					found.Add((MonoBehaviour)c);
-				}
-			}
-			foreach (Transform child in transform) {
-				found.AddRange(child.gameObject.GetComponentsInChildrenAll());
-			}
-			return found;
 		}
 
 		public static GameObject FindGameObjectWithTag(string tag) {
