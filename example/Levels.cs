@@ -118,7 +118,7 @@ public static class Levels
 		return ab;
 	}
 
-	static void Build(int level, bool iOS) {
+	public static void Build(int level, bool iOS) {
 		Add<OrientationScreen>("Orientation", null);
 		GameObject root = Obj("Android", null);
 		root.tag = "Android";

@@ -1,6 +1,7 @@
 // The app's flow through the example's levels: screens, leaving, steps menu, technique, settings,
 // language and the authors' link.
 using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 using static StepTests;
@@ -121,19 +122,30 @@ public class FlowTests : EngineTest
 		Assert.Equal("Bisturí", fade.text);
 		Run("click ActionBar\nclick Información");
 		Assert.StartsWith("Paso 1 de la técnica de Veress", Shown());
-		Run("click OK\nclick ActionBar\nclick Ajustes\nclick Idioma\nclick Ingles\nclick Back\nclick MenuContextual\nclick Trocar");
+		Run("click OK\nclick ActionBar\nclick Ajustes\nclick Idioma\nclick Aleman");
+		Assert.Equal("Hilfemeldungen", help.text);
+		Run("click Lang\nclick Ingles\nclick Back\nclick MenuContextual\nclick Trocar");
 		Assert.Equal("Help messages", help.text);
 		Assert.Equal("Abdominal access", Back());
 		Assert.Equal("Trocar is not needed for this step", fade.text);
 	}
 
+	// The language file, written anew with German help_text left out.
 	[Fact]
 	public void MissingKeyKeepsTheTextShown() {
-		Open(3, 0, false);
+		string dir = Directory.CreateTempSubdirectory().FullName;
+		string file = File.ReadAllText(Path.Combine(Application.dataPath, "Languages", "stringsLang.xml"));
+		File.WriteAllText(Path.Combine(dir, "stringsLang.xml"), file.Replace("<string name=\"help_text\">Hilfemeldungen</string>", ""));
+		Host.AddLevel(3, "Step 1", () => {
+			Levels.Build(3, false);
+			Get<SelectLanguageMain>("Android").pathXml = dir;
+		});
+		Host.LoadLevel(3);
+		Host.Frame(Player.Settle);
 		Run("click ActionBar\nclick Settings\nclick Lang\nclick Aleman");
 		Assert.Equal("Help messages", Get<GUIText>("txt Help").text);
-		Run("click Back\nclick ActionBar\nclick Information");
-		Assert.Equal("Bauchzugang", Back());
+		Assert.Equal("Hintergrundton", Get<GUIText>("txt Sound").text);
+		Directory.Delete(dir, true);
 	}
 
 	[Fact]
