@@ -64,12 +64,13 @@ public static class Levels
 		return t;
 	}
 
-	static GameObject Background(string o, GameObject root, string[] buttons) {
+	// The title and a column of buttons from at, in screen fractions.
+	static GameObject Background(string o, GameObject root, string[] buttons, Vector2 at) {
 		GameObject bg = Obj("Background" + o, root);
 		GUIText title = Text("Title", bg, "");
 		title.gameObject.AddComponent<GuiDepthText>();
 		title.transform.position = new Vector3(0.05f, 0.95f, 0);
-		ToolBar<GUIToolBar>("GuiBackground", bg, buttons, new Rect[0], Column(0.3f, 0.3f, 0.4f, 0.08f, buttons.Length), new Rect[0]);
+		ToolBar<GUIToolBar>("GuiBackground", bg, buttons, new Rect[0], Column(at.x, at.y, 0.4f, 0.08f, buttons.Length), new Rect[0]);
 		return bg;
 	}
 
@@ -134,9 +135,11 @@ public static class Levels
 		m.settings = new GameObject[2];
 		m.authors = new GameObject[2];
 		m.actionBar = new GameObject[2];
+		// Level 1 keeps its buttons at the bottom left, clear of the model that drags turn.
+		Vector2 at = level == 1 ? new Vector2(0.05f, 0.75f) : new Vector2(0.3f, 0.3f);
 		for (int i = 0; i < 2; i++) {
 			string o = i == 0 ? " P" : " L";
-			m.background[i] = Background(o, root, level < 3 ? buttons[level] : new string[0]);
+			m.background[i] = Background(o, root, level < 3 ? buttons[level] : new string[0], at);
 			m.settings[i] = Settings(o, root);
 			m.authors[i] = Authors(o, root);
 			m.actionBar[i] = ActionBar(o, root, level >= 3);

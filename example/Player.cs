@@ -141,10 +141,15 @@ public static class Player
 		Host.Frame(Settle);
 	}
 
-	// The level, every control and text drawn on the last frame, and what the host reported since.
+	// The level, the main camera, every control and text drawn on the last frame, and what the host
+	// reported since.
 	public static string Show() {
 		StringBuilder s = new StringBuilder();
 		s.AppendLine("level " + Application.loadedLevel + ", screen " + Screen.width + "x" + Screen.height);
+		Camera camera = Camera.main;
+		if (camera) {
+			s.AppendLine("  camera " + camera.transform.position + " rotation " + camera.transform.eulerAngles);
+		}
 		foreach (DrawnControl d in Host.Controls) {
 			s.AppendLine("  " + d);
 		}

@@ -115,9 +115,10 @@ namespace UnityEngine
 			}
 		}
 
+		// In [0, 360), where -0 reads as 0.
 		static float Degrees(double radians) {
 			float d = (float)(radians * 180.0 / Math.PI);
-			return d < 0 ? d + 360f : d;
+			return d < 0 ? d + 360f : Math.Abs(d);
 		}
 
 		public static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
