@@ -8,11 +8,6 @@ public class ManagerTests : EngineTest
 {
 	static GuiAnimation credits;
 
-	public ManagerTests() {
-		EstadoControl.setState(0, 0, false, false);
-		MyInputsHandler.setPlatform(MyInputsHandler.plataformas.editor);
-	}
-
 	// Stands for the instruments' actions, which raise Finished at the end of their sequence.
 	class Finisher : Accion
 	{

@@ -5,14 +5,7 @@ using Xunit;
 
 public class RotationTests : EngineTest
 {
-	static bool Active(string name) {
-		foreach (GameObject go in Host.Objects) {
-			if (go.name == name) {
-				return go.activeSelf;
-			}
-		}
-		throw new System.ArgumentException(name);
-	}
+	static bool Active(string name) { return StepTests.Get<Transform>(name).gameObject.activeSelf; }
 
 	static Vector2 Centre(Rect r) { return new Vector2(r.x + r.width / 2, r.y + r.height / 2); }
 
@@ -23,7 +16,6 @@ public class RotationTests : EngineTest
 
 	[Fact]
 	public void ManagersSwapTheirObjectsAndThePanButtonsFollowTheTexture() {
-		EstadoControl.setState(0, 0, false, false);
 		Levels.Register();
 		Host.LoadLevel(1);
 		Host.Frame(Player.Settle);
@@ -58,7 +50,6 @@ public class RotationTests : EngineTest
 
 	[Fact]
 	public void IOSManagersRunTheAppsFlow() {
-		EstadoControl.setState(0, 0, false, false);
 		Instrumento.m_seleccionado = false;
 		Levels.Register(true);
 		Host.LoadLevel(0);

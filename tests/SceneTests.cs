@@ -117,7 +117,6 @@ public class SceneTests : EngineTest
 
 	[Fact]
 	public void ToggleRecoloursTextsAndSwapsLabelPairs() {
-		EstadoControl.setState(0, 0, false, false);
 		EventManagerScene4 m = null;
 		Load(() => {
 			Add<OrientationScreen>("orientation");
