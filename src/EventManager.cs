@@ -79,7 +79,7 @@ public class EventManager : MonoBehaviour {
 
 		int index = (Screen.width > Screen.height) ? 1 : 0;
 
-		if(m_background){
+		if(background != null){
 			
 			m_background = background[index];
 			m_settings = settings[index];

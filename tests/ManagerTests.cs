@@ -32,13 +32,13 @@ public class ManagerTests : EngineTest
 		return r;
 	}
 
-	// The OrientationScreen comes first: its first event hands the portrait screens to the manager.
+	// The manager starts before the OrientationScreen: CheckBackground hands it the portrait screens.
 	static T Manager<T>() where T : EventManager {
-		Add<OrientationScreen>("orientation");
 		T m = Add<T>("manager");
 		m.background = Pair("background");
 		m.settings = Pair("settings");
 		m.authors = Pair("authors");
+		Add<OrientationScreen>("orientation");
 		return m;
 	}
 

@@ -12,7 +12,7 @@ public class SceneTests : EngineTest
 	Collider probe;
 
 
-	// A manager with portrait and landscape screens; an OrientationScreen must come before it.
+	// A manager with portrait and landscape screens; the level also holds an OrientationScreen.
 	static T Manager<T>(GameObject[] background) where T : EventManager {
 		T m = Add<T>("manager");
 		m.background = background;
