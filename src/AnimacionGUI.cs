@@ -102,6 +102,7 @@ public class AnimacionGUI : MonoBehaviour {
 	public void SetFolder (String folder)
 	{
 			Folder = folder;
+			SetBaseName (imageSequenceName);
 			if (cargaInicial) {
 					CargarTodo ();
 			}
@@ -177,11 +178,11 @@ public class AnimacionGUI : MonoBehaviour {
 			estado = s;
 	}
 	/// <summary>
-	/// Clamps the frame into the range frameMin to frameLength before showing it.
+	/// Clamps the frame into the range frameMin to frameLength - 1 before showing it.
 	/// </summary>
 	public void SetFrameCounter(int frame) {
-			if (frame > frameLength) {
-					frame = frameLength;
+			if (frame > frameLength - 1) {
+					frame = frameLength - 1;
 			}
 
 			if (frame < frameMin) {
@@ -192,12 +193,12 @@ public class AnimacionGUI : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Keeps frameMin between 0 and frameLength, and raises frameCounter to the new minimum if it
+	/// Keeps frameMin between 0 and frameLength - 1, and raises frameCounter to the new minimum if it
 	/// was below.
 	/// </summary>
 	public void SetFrameMin(int frame) {
-			if (frame > frameLength) {
-					frame = frameLength;
+			if (frame > frameLength - 1) {
+					frame = frameLength - 1;
 			}			
 			if (frame < 0) {
 					frame = 0;
