@@ -242,7 +242,7 @@ public class GUIToolBar : MonoBehaviour {
 		
 			for(int i=0;i< posicionBotonTexto.Length;i++)
 			{
-				GUIContent a = new GUIContent(style[i].name);
+				GUIContent a = new GUIContent(style[posicionBoton.Length + i].name);
 				textButtonsName[i]=a;
 			}
 		}

@@ -75,8 +75,8 @@ public class LoopTests : EngineTest
 		GUIToolBar.Clicked += Record;
 		Load(() => {
 			GUIToolBar bar = Add<GUIToolBar>("bar");
-			bar.style = new[] { new GUIStyle { name = "STEP 1" }, new GUIStyle { name = "STEP 2" } };
-			bar.posicionBoton = new Rect[0];
+			bar.style = new[] { new GUIStyle { name = "ActionBar" }, new GUIStyle { name = "STEP 1" }, new GUIStyle { name = "STEP 2" } };
+			bar.posicionBoton = new[] { new Rect(0, 0, 0.1f, 0.1f) };
 			bar.posicionBotonTexto = new[] { new Rect(0, 0.2f, 0.5f, 0.1f), new Rect(0, 0.5f, 0.5f, 0.1f) };
 			bar.posicionBotonToggle = new Rect[0];
 		}, 2);
