@@ -29,10 +29,9 @@ public class BaseGUI : MonoBehaviour
 		{
 				m_startPos = startPos;
 				m_endPos = endPos;
-				// Enabling here leaves m_click false, so state still reads false and the next
-				// Activate calls enable again.
+				// Opening through Activate sets state, so the next Activate closes again.
 				if (activate) {
-						enable ();
+						Activate ();
 				}
 		}
 	

@@ -56,8 +56,12 @@ public class LoopTests : EngineTest
 
 	[Fact]
 	public void GuiAnimationSlidesInAndBack() {
-		GuiAnimation bar = null;
-		Load(() => bar = Add<GuiAnimation>("bar"));
+		GuiAnimation bar = null, open = null;
+		Load(() => {
+			bar = Add<GuiAnimation>("bar");
+			open = Add<GuiAnimation>("open");
+			open.activate = true;
+		});
 		Host.Frame();
 		Assert.Equal(new Vector3(-1, 0, 0), bar.transform.position);
 		bar.Activate();
@@ -66,8 +70,10 @@ public class LoopTests : EngineTest
 		Host.Frame(20);
 		Assert.Equal(Vector3.zero, bar.transform.position);
 		bar.Activate();
+		open.Activate();
 		Host.Frame(30);
 		Assert.Equal(new Vector3(-1, 0, 0), bar.transform.position);
+		Assert.Equal(new Vector3(-1, 0, 0), open.transform.position);
 	}
 
 	[Fact]
