@@ -28,9 +28,8 @@ public class SelectPlatform : MonoBehaviour
 
 	void CheckPlatform()
 	{
-		// m_resol is set to Android right before the switch, so the Android object is activated
-		// and the iPad and iPhone objects are deactivated.
-		m_resol = Resolucion.Android;
+		// The inspector's resol chooses the object left active.
+		m_resol = resol;
 			switch(m_resol)
 			{
 				case Resolucion.Android: 

@@ -106,14 +106,15 @@ public class WidgetTests : EngineTest
 	}
 
 	[Fact]
-	public void SelectPlatformLeavesAndroidAndTheSingletonOutlivesLevelLoads() {
+	public void SelectPlatformLeavesTheChosenObjectAndTheSingletonOutlivesLevelLoads() {
 		GameObject iPad = null, android = null;
 		Action scene = () => {
 			iPad = new GameObject("iPad");
 			iPad.tag = "iPad";
 			android = new GameObject("Android");
 			android.tag = "Android";
-			Add<SelectPlatform>("platform");
+			// Level 0 chooses Android, level 1 the iPad.
+			Add<SelectPlatform>("platform").resol = (SelectPlatform.Resolucion)Application.loadedLevel;
 			Add<MyUnitySingleton>("music");
 		};
 		Host.AddLevel(1, "next", scene);
@@ -124,6 +125,8 @@ public class WidgetTests : EngineTest
 		Application.LoadLevel(1);
 		Host.Frame(2);
 		Assert.Equal(1, Application.loadedLevel);
+		Assert.True(iPad.activeSelf);
+		Assert.False(android.activeSelf);
 		Assert.Same(first, MyUnitySingleton.Instance);
 		Assert.Single(Host.Objects, o => o.GetComponent<MyUnitySingleton>() != null);
 	}
