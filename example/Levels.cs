@@ -175,11 +175,11 @@ public static class Levels
 		cam.target = target;
 		cam.rectScreen = new Rect(0, 0.1f, 1, 0.8f);
 
-		// The background's Awake comes first, as the buttons' Awake reads its size.
+		// The buttons' Awake comes before the background's, which saves the size they scale by.
 		GameObject panObject = Obj("Pan", root);
+		GuiPanButton pan = panObject.AddComponent<GuiPanButton>();
 		GuiDepthTextureScale back = Add<GuiDepthTextureScale>("Pan background", panObject);
 		back.positionTexture = new[] { new Rect(0.65f, 0.73f, 0.3f, 0.2f) };
-		GuiPanButton pan = panObject.AddComponent<GuiPanButton>();
 		pan.style = Styles("Left", "Right", "Up", "Down", "Reset");
 		pan.posicionBoton = new[] {
 			new Rect(0.65f, 0.8f, 0.08f, 0.06f), new Rect(0.87f, 0.8f, 0.08f, 0.06f), new Rect(0.76f, 0.73f, 0.08f, 0.06f),

@@ -55,7 +55,7 @@ public class GuiDepthTextureScale : GuiDepthTexture
 
 
 
-	void CheckScale()
+	public void CheckScale()
 	{
 		// A design rect of (0.8, 0.1, 0.1, 0.2) on a 2272x1280 screen gives ratios of 0.5, width
 		// 0.05, height 0.1 and x 0.85, keeping the 0.1 right margin.

@@ -111,6 +111,10 @@ public class GuiPanButton : MonoBehaviour
 		/// and offsetY hide the fields, which OnGUI still adds.
 		/// </summary>
 		void CheckScale () {
+				// Read here rather than in Awake, with the texture rescaled first: the texture's Awake
+				// and orientation handler may come after this component's.
+				guiDepthTextureScale.CheckScale ();
+				m_positionRef = guiDepthTextureScale.PositionRef;
 				Rect textureRect = guiDepthTextureScale.TextureSize;
 				Vector2  centroTexture = guiDepthTextureScale.PuntoMedio;
 				float xScal = textureRect.width/m_positionRef.width;
