@@ -101,7 +101,7 @@ public class maxCamera : MonoBehaviour
  
         /// <summary>
         /// Runs from both Start and OnEnable. If no target is set, one is created distance units
-        /// ahead of the camera. The distance is then re-measured from the actual positions, so the
+        /// ahead of the camera, under the camera's parent. The distance is then re-measured from the actual positions, so the
         /// current and desired zoom start equal and the camera does not jump.
         /// </summary>
         public void Init()
@@ -111,6 +111,7 @@ public class maxCamera : MonoBehaviour
 					GameObject go = new GameObject("Cam Target");
 					go.transform.position = transform.position + (transform.forward * distance);
 					target = go.transform;
+					target.parent = transform.parent;
 			}
  
 			distance = Vector3.Distance(transform.position, target.position);

@@ -34,6 +34,20 @@ public class CameraTests : EngineTest
 	}
 
 	[Fact]
+	public void CameraWithoutTargetMakesOneAheadOfItBesideTheModel() {
+		maxCamera free = null;
+		Load(() => {
+			GameObject root = new GameObject("root");
+			Add<Renderer>("body", root);
+			free = Add<maxCamera>("free", root);
+			free.gameObject.AddComponent<Camera>();
+			free.tag = "MainCamera";
+		}, 2);
+		Host.Frame(2);
+		Near(new Vector3(0, 0, 5), free.target.position);
+	}
+
+	[Fact]
 	public void DragsOrbitPanAndZoomAndPanButtonsMoveAndReset() {
 		Fingers(1, 614, 174, 5, 10);
 		Near(Vector3.zero, cam.transform.eulerAngles);
