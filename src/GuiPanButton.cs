@@ -43,7 +43,6 @@ public class GuiPanButton : MonoBehaviour
 		{
 
 				guiDepthTextureScale = GetComponentInChildren<GuiDepthTextureScale> ();			
-				m_positionRef = guiDepthTextureScale.PositionRef;
 				// Cloning keeps posicionBoton as the unscaled source sizes that CheckScale reads,
 				// while only the copy is overwritten.
 				m_posicionBoton = (Rect[])posicionBoton.Clone ();
@@ -111,8 +110,8 @@ public class GuiPanButton : MonoBehaviour
 		/// and offsetY hide the fields, which OnGUI still adds.
 		/// </summary>
 		void CheckScale () {
-				// Read here rather than in Awake, with the texture rescaled first: the texture's Awake
-				// and orientation handler may come after this component's.
+				// Read here, with the texture rescaled first, because the texture's Awake and
+				// orientation handler may come after this component's.
 				guiDepthTextureScale.CheckScale ();
 				m_positionRef = guiDepthTextureScale.PositionRef;
 				Rect textureRect = guiDepthTextureScale.TextureSize;

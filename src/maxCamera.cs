@@ -101,8 +101,9 @@ public class maxCamera : MonoBehaviour
  
         /// <summary>
         /// Runs from both Start and OnEnable. If no target is set, one is created distance units
-        /// ahead of the camera, under the camera's parent. The distance is then re-measured from the actual positions, so the
-        /// current and desired zoom start equal and the camera does not jump.
+        /// ahead of the camera, under the camera's parent. The distance is then re-measured from
+        /// the actual positions, so the current and desired zoom start equal and the camera does
+        /// not jump.
         /// </summary>
         public void Init()
         {
