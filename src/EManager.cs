@@ -24,13 +24,13 @@ public class EManager : MonoBehaviour
 		protected virtual void OnEnable (){
 			
 			
-				GUIToolBar.Clicked += new System.EventHandler<MyEventArgs> (showOption);
+				GUIToolBar.Clicked += showOption;
 				
 		}
 
 		protected virtual void OnDisable (){
 				
-				GUIToolBar.Clicked -= new System.EventHandler<MyEventArgs> (showOption);
+				GUIToolBar.Clicked -= showOption;
 				
 		}
 	

@@ -14,7 +14,7 @@ public class EventManager2 : EventManager
 			break;
 		}
 		
-		EstadoControl.setState (new object[2]{contStep, contTec});
+		EstadoControl.setState (contStep, contTec);
 		
 		OpenScene (2);
 	}

@@ -31,7 +31,7 @@ public class GuiPanButton : MonoBehaviour
 		void OnEnable ()
 		{
 			
-				OrientationScreen.OrientationChanged += new System.EventHandler<MyEventArgs>(checkOrientation);
+				OrientationScreen.OrientationChanged += checkOrientation;
 		}
 
 		void OnDisable ()
