@@ -70,10 +70,10 @@ public class EManager : MonoBehaviour
 				case "ActionBar":
 						// The state becomes ActionBar only for this one call, so ShowButtonOption
 						// toggles the bar, and is then restored.
-						screenState m_state = m_screenState;
+						screenState savedState = m_screenState;
 						m_screenState = screenState.ActionBar;
 						ShowButtonOption (e);
-						m_screenState = m_state;
+						m_screenState = savedState;
 						break;
 				default:
 						ShowButtonOption (e);

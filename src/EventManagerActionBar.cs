@@ -88,10 +88,10 @@ public class EventManagerActionBar : EventManager {
 
 			case "ActionBar":{
 
-				screenState ss = m_screenState;
+				screenState savedState = m_screenState;
 				m_screenState = screenState.ActionBar;
 				ShowButtonOption();
-				m_screenState = ss;
+				m_screenState = savedState;
 
 			}
 			break;

@@ -266,18 +266,18 @@ public class EventManagerActionBar3 : EventManagerActionBar {
 
 	void CheckEquipment (string name)
 	{
-		string s1 = stepsList[contTec][contStep];
+		string equip = stepsList[contTec][contStep];
 
-		if(s1.Equals(name)){
+		if(equip.Equals(name)){
 			
 			EquipmentText.ActivarFade(name);
-			CreateEventArgs(1, s1);
+			CreateEventArgs(1, equip);
 			ShowHelpWindow();
 			
 		}else{
 
 			EquipmentText.ActivarFade(name + fadeText);
-			CreateEventArgs(1, s1, false);
+			CreateEventArgs(1, equip, false);
 		}
 
 	}

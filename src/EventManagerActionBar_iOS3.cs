@@ -172,14 +172,14 @@ public class EventManagerActionBar_iOS3 : EventManagerActionBar_iOS
 	}
 	
 	override protected void checkOrientation(object sender, MyEventArgs e) {
-		int index, index2;
+		int index, other;
 		if (e.stateEvent) {
 			index = 1;
 		} else {
 			index = 0;
 		}
-		index2 = (index+1)%2;
-		objetoEscena[index2].SetActive(false);
+		other = (index+1)%2;
+		objetoEscena[other].SetActive(false);
 		m_objetoEscena = objetoEscena[index];
 		base.checkOrientation(sender, e);
 		if (m_background.activeSelf) {

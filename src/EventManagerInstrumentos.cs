@@ -148,12 +148,12 @@ public class EventManagerInstrumentos5 : EventManagerInstrumentos {
 				aG.SetFolder(folder[contTec]);
 				aG.SetBaseName(nameAnim[contTec]);
 				if(m_Accion && m_Accion is Insuflar) {
-					Insuflar k = (Insuflar)m_Accion;
-					if(k.IsEnableIns) {
+					Insuflar insuflar = (Insuflar)m_Accion;
+					if(insuflar.IsEnableIns) {
 						// With the default lengths and contTec 1, the minimum frame is 145 - 97 =
 						// 48. The counter then resumes at the insufflation's PosActual.
 						aG.SetFrameMin(frameLength[contTec] - frameLength[0]);
-						aG.SetFrameCounter(k.PosActual);
+						aG.SetFrameCounter(insuflar.PosActual);
 					}
 				}
 			}

@@ -58,8 +58,7 @@ public class EventManagerScene3 : EventManager
 	void ShowMenu (object sender, MyEventArgs e)
 	{	
 		m_activate = !m_activate;
-		bool dist = camara.ZRPEnable;
-		camara.ZRPEnable = !dist;
+		camara.ZRPEnable = !camara.ZRPEnable;
 		Activate ();
 	}	
 	void ShowMenu ()

@@ -25,17 +25,17 @@ public class EventManagerScene4 : EventManager
 	void CheckColorText (int n)
 	{
 		m_indexActivo = n;
-		int I = (n + 1) % 2;
+		int other = (n + 1) % 2;
 		m_toggleText [0].color = toggleTextColor [n];
 		labelText[0].setText(stringText[2*n]);
 		labelText[1].setText(stringText[2*n+1]);
 		
-		m_toggleText [1].color = toggleTextColor [I];
+		m_toggleText [1].color = toggleTextColor [other];
 		
 		m_toggleText [2].color = toggleTextColor [n];
 		
 		labelText[2].setText(stringText[2*n]);
 		labelText[3].setText(stringText[2*n+1]);
-		m_toggleText [3].color = toggleTextColor [I];
+		m_toggleText [3].color = toggleTextColor [other];
 	}
 }

@@ -94,12 +94,12 @@ public class GuiPanButton : MonoBehaviour
 
 		private void CreateMyEventArgs (bool state, string s, int i = 0)
 		{
-				MyEventArgs nombreBotonMenuListener = new MyEventArgs ();
-				nombreBotonMenuListener.stateEvent = state;
-				nombreBotonMenuListener.nameEvent = s;
-				nombreBotonMenuListener.indexEvent = i;
+				MyEventArgs myEventArgs = new MyEventArgs ();
+				myEventArgs.stateEvent = state;
+				myEventArgs.nameEvent = s;
+				myEventArgs.indexEvent = i;
 				
-				OnClicked (nombreBotonMenuListener);
+				OnClicked (myEventArgs);
 		}
 
 		/// <summary>

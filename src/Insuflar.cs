@@ -42,8 +42,8 @@ public class Insuflar : Accion {
 		isConnected = false;
 		contTec = EstadoControl.ContTec;
 		if (Cable.Length>0){
-			int posNew = (contTec+1)%2;				
-			Cable[posNew].SetActive(false);	
+			int other = (contTec+1)%2;				
+			Cable[other].SetActive(false);	
 			Cable[contTec].SetActive(true);
 		}		
 		numStep = rangeAnim/12;		
@@ -92,8 +92,8 @@ public class Insuflar : Accion {
 		isEnableIns = isEnable;
 	}
 	
-	private void PosicionInsufflator(int posNew){		
-		m_pressure += posNew;
+	private void PosicionInsufflator(int delta){		
+		m_pressure += delta;
 		if (m_pressure > animacionInsuflador.frameLength-1){
 			m_pressure = animacionInsuflador.frameLength-1;
 		}
